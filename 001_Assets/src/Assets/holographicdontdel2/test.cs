@@ -1,0 +1,20 @@
+using System;
+using Boo.Lang;
+using UnityEngine;
+
+[Serializable]
+public class test : MonoBehaviour
+{
+	public virtual void Start()
+	{
+	}
+
+	public virtual void OnTriggerExit(Collider o)
+	{
+		Debug.Log("New Spartan Collider exiting " + o.name);
+	}
+
+	public virtual void Main()
+	{
+	}
+}

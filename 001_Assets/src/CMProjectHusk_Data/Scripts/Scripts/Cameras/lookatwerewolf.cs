@@ -1,0 +1,38 @@
+using System;
+using UnityEngine;
+
+[Serializable]
+public class lookatwerewolf : MonoBehaviour
+{
+    public Transform r;
+
+    public virtual void Start ()
+    {
+    }
+
+    public virtual void OnTriggerEnter ( Collider o  )
+    {
+        if (o.name.StartsWith("WEREWOLF"))
+        {
+            r.transform.LookAt(o.transform);
+            Destroy(gameObject);
+        }
+    }
+
+    public virtual void OnTriggerStay ( Collider o  )
+    {
+        if (o.name.StartsWith("WEREWOLF"))
+        {
+            r.transform.LookAt(o.transform);
+            Destroy(gameObject);
+        }
+    }
+
+    public virtual void Update ()
+    {
+    }
+
+    public virtual void Main ()
+    {
+    }
+}

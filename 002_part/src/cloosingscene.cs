@@ -2,7 +2,7 @@ using UnityEngine;
 using System.Collections;
 
 [System.Serializable]
-public class cloosingscene : MonoBehaviour {
+public partial class cloosingscene : MonoBehaviour {
  public Transform cam;
  public GameObject gameover;
  public GameObject fallen;
@@ -79,5 +79,6 @@ public class cloosingscene : MonoBehaviour {
   GetComponent<AudioSource>().PlayOneShot(e2);
   gameover.active=true;
   fallen.active=true;
+  i=1;
  }
 }

@@ -251,6 +251,7 @@ public class mapclicks : MonoBehaviour {
 	}
 	public IEnumerator loadlevel(){
 		yield return new WaitForSeconds(0.5f);
+		load.a=ltl;
 		Application.LoadLevel("0loading");
 	}
 	public void camhome(){

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 [System.Serializable]
-public class States : MonoBehaviour {
+public class StatesCS : MonoBehaviour {
 
  public static bool attacking;
  public void Start () {

@@ -1,0 +1,22 @@
+// Stand-in for the Unity engine's UI (not Unity): the image and text fields the scripts set.
+namespace UnityEngine.UI
+{
+    public class Image : Behaviour
+    {
+        public float fillAmount = 1;
+        public Color color = Color.white;
+    }
+
+    public class Text : Behaviour
+    {
+        public string text;
+    }
+}
+
+namespace UnityEngine.SceneManagement
+{
+    // hback.cs names this namespace and calls nothing in it; the stand-in keeps its scenes in Application.
+    internal static class SceneManager
+    {
+    }
+}

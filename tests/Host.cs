@@ -1,0 +1,69 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Reflection;
+using UnityEngine;
+using UnityEngine.UI;
+using Xunit;
+
+// The scripts keep static state: the tests run one at a time, each from an empty scene.
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+// The host's share for a test: an empty scene, the scripts' statics as a fresh start left them,
+// and objects built as a scene would load them.
+public abstract class Host
+{
+    static readonly FieldInfo[] statics = typeof(mapclicks).Assembly.GetTypes()
+        .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+        .Where(f => !f.IsLiteral && !f.IsInitOnly).ToArray();
+    static readonly object[] fresh = statics.Select(f => f.GetValue(null)).ToArray();
+
+    protected Host()
+    {
+        Engine.Reset();
+        for (int i = 0; i < statics.Length; i++) statics[i].SetValue(null, fresh[i]);
+    }
+
+    // An object with what a body in the scene has: animation, sound, a collider and a renderer.
+    protected static GameObject Body(string name, Transform parent = null)
+    {
+        var go = new GameObject(name);
+        go.AddComponent<Animation>();
+        go.AddComponent<AudioSource>();
+        go.AddComponent<BoxCollider>();
+        go.AddComponent<Renderer>();
+        go.transform.parent = parent;
+        return go;
+    }
+
+    // A script on a new body, or on the given one; init sets the fields that the scene shares, the
+    // others get objects of their own, and Awake comes once all are wired, as in a scene load.
+    protected static T Add<T>(object at, Action<T> init = null) where T : MonoBehaviour
+    {
+        var go = at as GameObject ?? (at as Component)?.gameObject ?? Body((string)at);
+        bool active = go.activeSelf;
+        go.SetActive(false);
+        var s = go.AddComponent<T>();
+        init?.Invoke(s);
+        foreach (var f in typeof(T).GetFields(BindingFlags.Instance | BindingFlags.Public))
+        {
+            if (f.GetValue(s) != null) continue;
+            if (f.FieldType == typeof(Transform)) f.SetValue(s, Body(f.Name).transform);
+            else if (f.FieldType == typeof(GameObject)) f.SetValue(s, Body(f.Name));
+            else if (f.FieldType == typeof(Image) || f.FieldType == typeof(Text) || f.FieldType == typeof(Camera))
+                f.SetValue(s, new GameObject(f.Name).AddComponent(f.FieldType));
+            else if (f.FieldType == typeof(AudioClip)) f.SetValue(s, new AudioClip { name = f.Name });
+        }
+        go.SetActive(active);
+        return s;
+    }
+
+    // A trigger, as physics would report it: other's collider meets the object.
+    protected static void Enter(Component at, GameObject other) => at.gameObject.SendMessage("OnTriggerEnter", other.GetComponent<Collider>());
+    protected static void Stay(Component at, GameObject other) => at.gameObject.SendMessage("OnTriggerStay", other.GetComponent<Collider>());
+    protected static void Exit(Component at, GameObject other) => at.gameObject.SendMessage("OnTriggerExit", other.GetComponent<Collider>());
+
+    protected static bool Playing(Component at, string clip) => at.GetComponent<Animation>().IsPlaying(clip);
+    protected static List<AudioClip> Played(Component at) => at.GetComponent<AudioSource>().played;
+    protected static int Count(string name) => Engine.Objects(name).Length;
+}

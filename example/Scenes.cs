@@ -5,15 +5,20 @@ public static class Scenes
 {
     public static mapclicks Map()
     {
+        Engine.NewScene();
         var cam = new GameObject("Main Camera");
         cam.AddComponent<Camera>().orthographicSize = 3.6f;
         cam.transform.rotation = Quaternion.Euler(90, 0, 0);
         var map = new GameObject("map").AddComponent<mapclicks>();
         map.cam = cam.transform;
         map.camanim = cam.AddComponent<Animation>();
+        map.ssword = new AudioClip { name = "sword" };
+        map.slevel = new AudioClip { name = "level" };
+        map.stap = new AudioClip { name = "tap" };
         map.startScreen = new GameObject("start screen");
         map.homeScreen = new GameObject("home screen");
         map.creditScreen = new GameObject("credit screen");
+        map.creditScreen.SetActive(false);
         map.cont = new GameObject("continue");
         map.ads = new GameObject("ads");
         map.levels = new GameObject[11];
@@ -25,6 +30,7 @@ public static class Scenes
             new GameObject("spot light").transform.parent = marker.transform;
             map.levels[n] = marker;
         }
+        map.homeScreen.AddComponent<hback>();
         return map;
     }
 

@@ -11,7 +11,7 @@ using Xunit;
 
 // The host's share for a test: an empty scene, the scripts' statics as a fresh start left them,
 // and objects built as a scene would load them.
-public abstract class Host
+public abstract class Host : IDisposable
 {
     static readonly FieldInfo[] statics = typeof(mapclicks).Assembly.GetTypes()
         .SelectMany(t => t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
@@ -23,6 +23,9 @@ public abstract class Host
         Engine.Reset();
         for (int i = 0; i < statics.Length; i++) statics[i].SetValue(null, fresh[i]);
     }
+
+    // Nothing the scripts ran threw.
+    public void Dispose() => Assert.Empty(Engine.errors);
 
     // An object with what a body in the scene has: animation, sound, a collider and a renderer.
     protected static GameObject Body(string name, Transform parent = null)
@@ -37,7 +40,8 @@ public abstract class Host
     }
 
     // A script on a new body, or on the given one; init sets the fields that the scene shares, the
-    // others get objects of their own, and Awake comes once all are wired, as in a scene load.
+    // others get objects of their own (a GameObject field, a panel, starts hidden), and Awake comes
+    // once all are wired, as in a scene load.
     protected static T Add<T>(object at, Action<T> init = null) where T : MonoBehaviour
     {
         var go = at as GameObject ?? (at as Component)?.gameObject ?? Body((string)at);
@@ -49,7 +53,7 @@ public abstract class Host
         {
             if (f.GetValue(s) != null) continue;
             if (f.FieldType == typeof(Transform)) f.SetValue(s, Body(f.Name).transform);
-            else if (f.FieldType == typeof(GameObject)) f.SetValue(s, Body(f.Name));
+            else if (f.FieldType == typeof(GameObject)) f.SetValue(s, new GameObject(f.Name) { active = false });
             else if (f.FieldType == typeof(Image) || f.FieldType == typeof(Text) || f.FieldType == typeof(Camera))
                 f.SetValue(s, new GameObject(f.Name).AddComponent(f.FieldType));
             else if (f.FieldType == typeof(AudioClip)) f.SetValue(s, new AudioClip { name = f.Name });
@@ -57,6 +61,15 @@ public abstract class Host
         go.SetActive(active);
         return s;
     }
+
+    // A prefab: a body kept under an inactive holder, so that only its copies run.
+    protected static T Prefab<T>(string name, Action<T> init = null) where T : MonoBehaviour
+    {
+        if (shelf == null) shelf = new GameObject("prefabs") { active = false };
+        return Add(Body(name, shelf.transform), init);
+    }
+
+    static GameObject shelf;
 
     // A trigger, as physics would report it: other's collider meets the object.
     protected static void Enter(Component at, GameObject other) => at.gameObject.SendMessage("OnTriggerEnter", other.GetComponent<Collider>());
@@ -66,4 +79,17 @@ public abstract class Host
     protected static bool Playing(Component at, string clip) => at.GetComponent<Animation>().IsPlaying(clip);
     protected static List<AudioClip> Played(Component at) => at.GetComponent<AudioSource>().played;
     protected static int Count(string name) => Engine.Objects(name).Length;
+}
+
+// A level's scene: the player's body, with the collider the others meet, and its animated model.
+public abstract class Level : Host
+{
+    protected readonly GameObject player;
+    protected readonly Transform model;
+
+    protected Level(string name = "Achilles")
+    {
+        player = Body(name);
+        model = Body("stealth", player.transform).transform;
+    }
 }

@@ -49,15 +49,19 @@ namespace UnityEngine
         public void Stop() => isPlaying = false;
     }
 
+    public enum WrapMode { Default = 0, Once = 1 }
+
     public class AnimationState
     {
         public string name;
         public float speed = 1;
         public float length = 1;
+        public WrapMode wrapMode;
     }
 
     // Clips are states made on first use. A clip with another queued behind it ends after
-    // length/speed seconds of scaled time and the next begins; the last one keeps playing.
+    // length/speed seconds of scaled time and the next begins; the last one keeps playing,
+    // but for a clip the scene marks as played once, which then stops.
     public class Animation : Behaviour
     {
         readonly Dictionary<string, AnimationState> states = new Dictionary<string, AnimationState>();
@@ -84,6 +88,7 @@ namespace UnityEngine
                 current = queue[0];
                 queue.RemoveAt(0);
             }
+            if (current != null && current.wrapMode == WrapMode.Once && Engine.time >= end) current = null;
         }
 
         public bool Play(string name)

@@ -28,9 +28,9 @@ public abstract class Host : IDisposable
     public void Dispose() => Assert.Empty(Engine.errors);
 
     // An object with what a body in the scene has: animation, sound, a collider and a renderer.
-    protected static GameObject Body(string name, Transform parent = null)
+    protected static GameObject Body(string name, Transform parent = null, bool hidden = false)
     {
-        var go = new GameObject(name);
+        var go = new GameObject(name) { active = !hidden };
         go.AddComponent<Animation>();
         go.AddComponent<AudioSource>();
         go.AddComponent<BoxCollider>();
@@ -53,7 +53,7 @@ public abstract class Host : IDisposable
         {
             if (f.GetValue(s) != null) continue;
             if (f.FieldType == typeof(Transform)) f.SetValue(s, Body(f.Name).transform);
-            else if (f.FieldType == typeof(GameObject)) f.SetValue(s, new GameObject(f.Name) { active = false });
+            else if (f.FieldType == typeof(GameObject)) f.SetValue(s, Body(f.Name, hidden: true));
             else if (f.FieldType == typeof(Image) || f.FieldType == typeof(Text) || f.FieldType == typeof(Camera))
                 f.SetValue(s, new GameObject(f.Name).AddComponent(f.FieldType));
             else if (f.FieldType == typeof(AudioClip)) f.SetValue(s, new AudioClip { name = f.Name });

@@ -28,6 +28,7 @@ public class shiphit : MonoBehaviour {
 			
 			archer.transform.GetComponent<Animation>().Play("die");
 			Destroy(GetComponent<Collider>());
+			startport.archerno--;
 
 			Destroy(archer.gameObject,3);
 		}

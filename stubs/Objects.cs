@@ -27,9 +27,6 @@ namespace UnityEngine
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
             => (T)Engine.Copy(original, position, rotation);
-
-        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-            => Engine.Copy(original, position, rotation);
     }
 
     public class GameObject : Object

@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -9,7 +8,6 @@ public class HorseTests : Level
     readonly starthorse level;
     readonly mult track;
     readonly Transform horse, pelvis;
-    readonly HashSet<GameObject> passed = new HashSet<GameObject>();
 
     public HorseTests() : base("player")
     {
@@ -49,27 +47,7 @@ public class HorseTests : Level
         });
     }
 
-    // What physics would report as the player rides on: each marker it passes meets its collider.
-    void Ride(float seconds)
-    {
-        for (int n = (int)(seconds * 60); n > 0; n--)
-        {
-            Engine.Step();
-            foreach (var name in new[] { "next", "deleteob(Clone)", "walk", "down" })
-                foreach (var marker in Engine.Objects(name))
-                    if (marker.activeInHierarchy && marker.transform.position.z <= player.transform.position.z && passed.Add(marker))
-                        Enter(track, marker);
-        }
-    }
-
-    void Swipe(float dx, float dy)
-    {
-        Engine.Touch(TouchPhase.Began, 600, 300);
-        Engine.Step();
-        Engine.Touch(TouchPhase.Moved, 600 + dx, 300 + dy);
-        Engine.Step();
-        Engine.Run(0.2f);
-    }
+    void Ride(float seconds) => Ride(seconds, track, "next", "deleteob(Clone)", "walk", "down");
 
     [Fact]
     public void TheRideGoesFromTheTapToTheGate()

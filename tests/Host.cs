@@ -54,7 +54,7 @@ public abstract class Host : IDisposable
             if (f.GetValue(s) != null) continue;
             if (f.FieldType == typeof(Transform)) f.SetValue(s, Body(f.Name).transform);
             else if (f.FieldType == typeof(GameObject)) f.SetValue(s, Body(f.Name, hidden: true));
-            else if (f.FieldType == typeof(Image) || f.FieldType == typeof(Text) || f.FieldType == typeof(Camera))
+            else if (f.FieldType == typeof(Image) || f.FieldType == typeof(Text))
                 f.SetValue(s, new GameObject(f.Name).AddComponent(f.FieldType));
             else if (f.FieldType == typeof(AudioClip)) f.SetValue(s, new AudioClip { name = f.Name });
         }
@@ -86,10 +86,35 @@ public abstract class Level : Host
 {
     protected readonly GameObject player;
     protected readonly Transform model;
+    readonly HashSet<GameObject> passed = new HashSet<GameObject>();
 
     protected Level(string name = "Achilles")
     {
         player = Body(name);
         model = Body("stealth", player.transform).transform;
+    }
+
+    // Frames of a run, with what physics would report: each marker of these names that the player
+    // passes meets the collider of `at`, once.
+    protected void Ride(float seconds, Component at, params string[] markers)
+    {
+        for (int n = (int)System.Math.Round(seconds * 60); n > 0; n--)
+        {
+            Engine.Step();
+            foreach (var name in markers)
+                foreach (var marker in Engine.Objects(name))
+                    if (marker.activeInHierarchy && marker.transform.position.z <= player.transform.position.z && passed.Add(marker))
+                        Enter(at, marker);
+        }
+    }
+
+    // A swipe from the screen's middle, as the finger would make it.
+    protected static void Swipe(float dx, float dy)
+    {
+        Engine.Touch(TouchPhase.Began, 600, 300);
+        Engine.Step();
+        Engine.Touch(TouchPhase.Moved, 600 + dx, 300 + dy);
+        Engine.Step();
+        Engine.Run(0.2f);
     }
 }

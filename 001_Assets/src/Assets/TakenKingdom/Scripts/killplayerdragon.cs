@@ -59,7 +59,7 @@ public class killplayerdragon : UnityEngine.MonoBehaviour
         }
     }
 
-    public virtual void OnTriggerExut(UnityEngine.Collider o)
+    public virtual void OnTriggerExit(UnityEngine.Collider o)
     {
         this.once = false;
     }

@@ -40,7 +40,7 @@ public class dstart : MonoBehaviour
 		speed=15;
 	}
 
-	void tapf()
+	public void tapf()
 	{
 
 		if(npos==1)

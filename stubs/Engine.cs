@@ -20,7 +20,7 @@ namespace UnityEngine
 
         public static int frameCount { get; private set; }
 
-        // The scene's live objects of that name, for the host to look at.
+        // The scene's objects of that name that are not destroyed, for the host to look at.
         public static GameObject[] Objects(string name) => objects.Where(go => go.name == name).ToArray();
 
         // What the scripts threw: Unity logs it and goes on, and so does this loop.

@@ -44,7 +44,11 @@ public class PalaceTests : Level
     {
         var spartans = Enumerable.Range(0, 9).Select(n => Spartan()).ToArray();
         var door = Add<opendoorpalace>("door", d => d.ono = 3);
-        var archer = Add<archerpalace>("archer", a => a.achilles = player.transform);
+        var archer = Add<archerpalace>("archer", a =>
+        {
+            a.achilles = player.transform;
+            a.arrow = Prefab<arrowpalace>("arrow", p => p.head = player.transform).transform;
+        });
         Engine.Run(18.4f);
         Assert.False(Playing(model, "jump to edge"));
         Engine.Run(0.2f);
@@ -67,6 +71,7 @@ public class PalaceTests : Level
         Assert.True(Engine.RunUntil(() => level.can.gameObject.activeSelf, 30));
         Assert.True(level.spartan == null && level.canarcher.gameObject.activeSelf && level.canvasattack.gameObject.activeSelf);
         Assert.Equal(0, startpalace.ono);
+        Assert.True(Engine.Objects("arrow(Clone)").Single().transform.position.z < -50);
         foreach (var spartan in spartans)
             while (!spartan.dead)
             {

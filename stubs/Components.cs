@@ -35,18 +35,15 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         [NonSerialized] public readonly List<AudioClip> played = new List<AudioClip>();
-        [NonSerialized] public bool isPlaying;
         public AudioClip clip;
 
         public void PlayOneShot(AudioClip c) => played.Add(c);
+        public void Play() => played.Add(clip);
 
-        public void Play()
+        // There is no sound to cut short.
+        public void Stop()
         {
-            played.Add(clip);
-            isPlaying = true;
         }
-
-        public void Stop() => isPlaying = false;
     }
 
     public enum WrapMode { Default = 0, Once = 1 }
@@ -175,7 +172,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public float distance;
         public Transform transform => collider.transform;
     }
 
@@ -211,7 +207,7 @@ namespace UnityEngine
                     if (crosses && near < best)
                     {
                         best = near;
-                        hit = new RaycastHit { collider = col, distance = near };
+                        hit = new RaycastHit { collider = col };
                     }
                 }
             }

@@ -230,7 +230,6 @@ namespace UnityEngine
             var copy = new GameObject(source.name) { self = source.activeSelf };
             map[source] = copy;
             map[source.transform] = copy.transform;
-            copy.transform.localRotation = source.transform.localRotation;
             copy.transform.localScale = source.transform.localScale;
             foreach (var c in source.components)
                 if (!(c is Transform)) map[c] = copy.Attach(c.GetType(), false);

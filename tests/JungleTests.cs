@@ -259,7 +259,7 @@ public class JungleTests : Level
     [Fact]
     public void TheSpiritRunsToItsNextPointWhenThePlayerReachesIt()
     {
-        var guide = Add<spirit>("spirit", s => s.pos = new[] { new Vector3(0, 0, 10), new Vector3(0, 0, 30), Vector3.zero });
+        var guide = Add<spirit>("spirit", s => s.pos = new[] { new Vector3(0, 0, 10), new Vector3(0, 0, 30) });
         var coin = Add<coinrotation>("coin");
         Engine.Step();
         Enter(guide, player);
@@ -273,6 +273,9 @@ public class JungleTests : Level
         Enter(guide, player);
         Engine.Run(10);
         Assert.Equal(30, guide.transform.position.z);
+        Assert.True(!guide.running && guide.part.activeSelf && Playing(guide, "stand"));
+        Enter(guide, player);
+        Assert.False(guide.running);
         Assert.Equal(360 - 50 * Time.time % 360, coin.transform.eulerAngles.y, 1);
     }
 }

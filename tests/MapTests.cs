@@ -90,19 +90,24 @@ public class MapTests : Host
     {
         var map = Scenes.Map();
         Engine.Run(1);
+        Engine.Key(KeyCode.Escape);
+        Engine.Step();
+        Assert.False(map.startScreen.activeSelf);
+        Assert.True(map.homeScreen.activeSelf);
         map.creditshow();
         Assert.True(map.creditScreen.activeSelf);
         Assert.False(map.startScreen.activeSelf);
         Engine.Key(KeyCode.Escape);
         Engine.Step();
         Assert.True(map.homeScreen.activeSelf && map.homescreen);
+        Assert.False(map.creditScreen.activeSelf);
         Assert.Equal(40, map.cam.position.y);
         map.rate();
         Assert.Equal("market://details?id=com.example.app", Application.openedURL);
         Assert.False(Application.quitRequested);
         map.exit();
         Assert.True(Application.quitRequested);
-        Assert.Equal(Enumerable.Repeat(map.stap, 4), Played(map));
+        Assert.Equal(Enumerable.Repeat(map.stap, 5), Played(map));
     }
 
     [Fact]

@@ -243,6 +243,8 @@ public class mapclicks : MonoBehaviour {
 		else if(Input.GetKeyDown(KeyCode.Escape)&&!homescreen){
 			camhome();
 			homeScreen.active=true;
+			startScreen.active=false;
+			creditScreen.active=false;
 			startscreen=false;
 			homescreen=true;
 			levelscreen=false;

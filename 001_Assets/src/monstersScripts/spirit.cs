@@ -35,7 +35,7 @@ public class spirit : MonoBehaviour {
 	}
 	void OnTriggerEnter (Collider o){
 		
-		if (o.name.StartsWith("Achilles") && !running)
+		if (o.name.StartsWith("Achilles") && !running && count<pos.Length)
 		{
 			running = true;
 			part.active=false;
@@ -53,10 +53,12 @@ public class spirit : MonoBehaviour {
 	IEnumerator sp ()
 	{
 		yield return new WaitForSeconds(10);
-		Transform tempo = (Transform)Instantiate (go,pos[count],Quaternion.identity);
-		
-		transform.LookAt(tempo);
-		Destroy (tempo.gameObject);
+		if(count<pos.Length){
+			Transform tempo = (Transform)Instantiate (go,pos[count],Quaternion.identity);
+			
+			transform.LookAt(tempo);
+			Destroy (tempo.gameObject);
+		}
 		running = false;
 		part.active=true;
 		transform.GetComponent<Animation>().CrossFade("stand");

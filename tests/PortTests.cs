@@ -70,7 +70,9 @@ public class PortTests : Level
             Assert.True(Playing(archer, "die"));
         }
         Assert.Equal(0, startport.archerno);
-        Engine.Run(3.1f);
+        Engine.Run(1.25f);
+        Assert.True(archers.All(a => Playing(a, "die")));
+        Engine.Run(1.85f);
         Assert.True(archers.All(a => a == null) && orc == null);
         Enter(exit, player);
         Assert.True(exit.hero.activeSelf);

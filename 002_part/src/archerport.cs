@@ -41,7 +41,7 @@ public class archerport : MonoBehaviour {
    die=true;
    transform.rotation = Quaternion.Euler(0, transform.rotation.eulerAngles.y, 0);
   }
-  if(!climb.climbv && die==t) {
+  if(!climb.climbv && die==t && !transform.GetComponent<Animation>().IsPlaying("die")) {
    die=false;
    StartCoroutine( shoot() );
   }

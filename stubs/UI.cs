@@ -12,11 +12,3 @@ namespace UnityEngine.UI
         public string text;
     }
 }
-
-namespace UnityEngine.SceneManagement
-{
-    // hback.cs names this namespace and calls nothing in it; the stand-in keeps its scenes in Application.
-    internal static class SceneManager
-    {
-    }
-}

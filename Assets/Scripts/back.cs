@@ -1,5 +1,4 @@
 using System;
-using Boo.Lang.Runtime;
 using UnityEngine;
 
 [Serializable]
@@ -10,14 +9,14 @@ public class back : MonoBehaviour
 
     public virtual void home()
     {
-        Debug.Log(RuntimeServices.op_Addition("hhh", a));
+        Debug.Log("hhh" + a);
         load.a = 0;
         Application.LoadLevel(10);
     }
 
     public virtual void again()
     {
-        Debug.Log(RuntimeServices.op_Addition("aaaa", a));
+        Debug.Log("aaaa" + a);
         load.a = a;
         Application.LoadLevel(10);
     }

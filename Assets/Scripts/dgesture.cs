@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using Boo.Lang;
 [System.Serializable]
 public class dgesture : MonoBehaviour {
     public Vector3 startPos;

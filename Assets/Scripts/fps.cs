@@ -1,7 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
-using UnityScript.Lang;
 
 [Serializable]
 public class fps : MonoBehaviour
@@ -25,7 +23,7 @@ public class fps : MonoBehaviour
 	{
 		if (m_timeCounter >= m_refreshTime)
 		{
-			m_lastFramerate = UnityBuiltins.parseFloat(m_frameCounter / m_timeCounter);
+			m_lastFramerate = m_frameCounter / m_timeCounter;
 			m_frameCounter = 0;
 			m_timeCounter = 0;
 		}
@@ -34,7 +32,7 @@ public class fps : MonoBehaviour
 			m_timeCounter += Time.deltaTime;
 			m_frameCounter++;
 		}
-		((GUIText)gameObject.GetComponent(typeof(GUIText))).text = RuntimeServices.op_Addition(String.Empty, m_lastFramerate);
+		GetComponent<GUIText>().text = String.Empty + m_lastFramerate;
 	}
 
 	public void Main()

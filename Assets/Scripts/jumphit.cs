@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Boo.Lang.Runtime;
 
 [Serializable]
 public class jumphit : MonoBehaviour
@@ -10,7 +9,7 @@ public class jumphit : MonoBehaviour
 	
 	public void OnTriggerEnter(Collider o)
 	{
-		Debug.Log(RuntimeServices.op_Addition(String.Empty, o.name));
+		Debug.Log(String.Empty + o.name);
 		if (o.name.StartsWith("ob"))
 		{
 			fly.minus = true;

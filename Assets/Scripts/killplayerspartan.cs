@@ -2,9 +2,6 @@ using System;
 using UnityEngine;
 using UnityEngine.UI;
 using System.Collections;
-using Boo.Lang.Runtime;
-using UnityScript;
-using UnityScript.Lang;
 
 [Serializable]
 public class killplayerspartan : MonoBehaviour
@@ -67,7 +64,7 @@ public class killplayerspartan : MonoBehaviour
             Instantiate(blood, new Vector3(transform.position.x, transform.position.y + 1f, transform.position.z), Quaternion.identity);
             transform.GetComponent<Animation>().Play("die");
             displaydesert.ono += 1;
-            Debug.Log(RuntimeServices.op_Addition(string.Empty, displaydesert.ono));
+            Debug.Log(string.Empty + displaydesert.ono);
             cutimage.gameObject.active = false;
             attackdesert.stab = false;
             Destroy(gameObject, 3f);
@@ -133,7 +130,7 @@ public class killplayerspartan : MonoBehaviour
                     displaydesert.ono += 1;
                     cutimage.gameObject.active = false;
                     attackdesert.stab = false;
-                    Debug.Log(RuntimeServices.op_Addition(string.Empty, displaydesert.ono));
+                    Debug.Log(string.Empty + displaydesert.ono);
                     Destroy(transform.gameObject);
                 }
                 else
@@ -155,7 +152,7 @@ public class killplayerspartan : MonoBehaviour
                 transform.localRotation = Quaternion.Euler(0f, 0f, 0f);
                 transform.GetComponent<Animation>()["diehard"].speed = 0.8f;
                 displaydesert.ono += 1;
-                Debug.Log(RuntimeServices.op_Addition(string.Empty, displaydesert.ono));
+                Debug.Log(string.Empty + displaydesert.ono);
                 GetComponent<AudioSource>().PlayOneShot(cry);
                 GetComponent<AudioSource>().PlayOneShot(cutflesh);
 

@@ -16,7 +16,7 @@ public class archerhorse : MonoBehaviour
 		transform.GetComponent<Animation>().CrossFadeQueued("idle");
 		yield return new WaitForSeconds(1.500000f);
 		GetComponent<AudioSource>().Play();
-		var arrow1 = (Transform)Instantiate(arrow, arrow.transform.position, arrow.transform.rotation);
+		var arrow1 = Instantiate(arrow, arrow.transform.position, arrow.transform.rotation);
 		arrow1.gameObject.active=true;	
 		StartCoroutine(one());
 	}
@@ -28,7 +28,7 @@ public class archerhorse : MonoBehaviour
 		transform.GetComponent<Animation>().CrossFadeQueued("idle");
 		yield return new WaitForSeconds(1.500000f);
 		GetComponent<AudioSource>().Play();
-		var arrow2 = (Transform)Instantiate(arrow, arrow.transform.position, arrow.transform.rotation);
+		var arrow2 = Instantiate(arrow, arrow.transform.position, arrow.transform.rotation);
 		arrow2.gameObject.active=true;	
 		StartCoroutine(two());
 	}	
@@ -40,7 +40,7 @@ public class archerhorse : MonoBehaviour
 		transform.GetComponent<Animation>().CrossFadeQueued("idle");
 		yield return new WaitForSeconds(1.500000f);
 		GetComponent<AudioSource>().Play();
-		var arrow4 = (Transform)Instantiate(arrow, arrow.transform.position, arrow.transform.rotation);
+		var arrow4 = Instantiate(arrow, arrow.transform.position, arrow.transform.rotation);
 		arrow4.gameObject.active=true;	
 	}
 	

@@ -75,7 +75,7 @@ public class attack : MonoBehaviour
 	
 	public void onClick()
 	{
-		rand=Mathf.RoundToInt(UnityEngine.Random.Range(30, 70));
+		rand=UnityEngine.Random.Range(30, 70);
 		if((StatesCS.attacking==false))
 		{
 			StatesCS.attacking=true;

@@ -80,7 +80,7 @@ public class attackdesert : MonoBehaviour
 
 	public void onClick()
 	{
-		rand=Mathf.RoundToInt(UnityEngine.Random.Range(30, 60));
+		rand=UnityEngine.Random.Range(30, 60);
 		if((StatesCS.attacking==false))
 		{
 			StatesCS.attacking=true;

@@ -16,7 +16,7 @@ public class attackwater : MonoBehaviour
 		
 		
 		
-		Transform d = (Transform) Instantiate(dg,hand.position,hand.rotation);
+		Transform d = Instantiate(dg,hand.position,hand.rotation);
 		
 	}
 	

@@ -47,12 +47,12 @@ public class dmult : MonoBehaviour {
 		else Destroy(g.transform.gameObject);
 		if(tgap<1600)
 		{
-		Transform temp = (Transform)Instantiate(t, new Vector3(0,0,tgap), Quaternion.identity);
+		Transform temp = Instantiate(t, new Vector3(0,0,tgap), Quaternion.identity);
 		temp.gameObject.active = true;
 		}
 			else{
 			dobstacle.ono = 100;
-		Transform temp = (Transform)Instantiate(tend, new Vector3(0,0,tgap), Quaternion.identity);
+		Transform temp = Instantiate(tend, new Vector3(0,0,tgap), Quaternion.identity);
 		temp.gameObject.active = true;
 
 			}

@@ -89,7 +89,7 @@ public class dragon : MonoBehaviour
 			lion.transform.GetComponent<Animation>().CrossFadeQueued("fly");
 			life-=4;
 			Vector3 sc=cube.localScale;
-			sc.z-=(float)0.25;
+			sc.z-=0.25f;
 			cube.localScale=sc;
 			if(life<=0)
 			{

@@ -65,7 +65,7 @@ public class dragonground : MonoBehaviour
 			dragon.transform.GetComponent<Animation>().CrossFadeQueued("stand");
 			life=(int)(life-2.5f);
 			Vector3 sc=cube.localScale;
-			sc.z-=(float)0.05;
+			sc.z-=0.05f;
 			cube.localScale=sc;
 		
 			if(life<=0)
@@ -97,7 +97,7 @@ public class dragonground : MonoBehaviour
 			dragon.transform.GetComponent<Animation>().CrossFadeQueued("stand");
 			life-=5;
 			Vector3 sc=cube.localScale;
-			sc.z-=(float)0.1;
+			sc.z-=0.1f;
 			cube.localScale=sc;
 		
 			if(life<=0)

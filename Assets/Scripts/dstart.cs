@@ -68,7 +68,7 @@ public class dstart : MonoBehaviour
 				Debug.Log("n ="+n+"  "+hicon.transform.position.x);
                                
 				Vector3 lp=hicon.transform.localPosition;
-				lp.x=(float)((-250)+5.5f*n);
+				lp.x=(-250)+5.5f*n;
 				hicon.transform.localPosition=lp;
 			
 				c=n;

@@ -32,13 +32,13 @@ public class elven2 : MonoBehaviour
 			
 			speed=0.0f;
 			Debug.Log("speed "+speed);
-			Time.timeScale=(float)0.5;
+			Time.timeScale=0.5f;
 			cam.transform.GetComponent<Animation>().Play("roundhorse");
 			cam2.transform.GetComponent<Animation>().Play("camhorse");
 			starthorse.pos=2;
 			starthorse.npos=2;
 			transform.parent=assassin;
-			transform.localRotation=Quaternion.Euler((float)0.000006371412,80.36028f,(float)0.000007358168);
+			transform.localRotation=Quaternion.Euler(0.000006371412f,80.36028f,0.000007358168f);
 			transform.localPosition=new Vector3(-0.184f,0.091f,-0.031f);
 			transform.localScale=new Vector3(0.08508014f,0.08508014f,0.08508014f);
 			trail.active=false;

@@ -85,7 +85,7 @@ public class executionar : MonoBehaviour
 					GetComponent<AudioSource>().PlayOneShot(cutflesh);
 					hit = true;
 					GetComponent<Animation>().CrossFade("hit 1");
-					a = Instantiate(blood,new Vector3(transform.position.x,transform.position.y + 1,transform.position.z),Quaternion.identity) as Transform;
+					a = Instantiate(blood,new Vector3(transform.position.x,transform.position.y + 1,transform.position.z),Quaternion.identity);
 					a.parent = transform;
 					life -= 1;
 					var cp = life/100;
@@ -106,7 +106,7 @@ public class executionar : MonoBehaviour
 					}
 					att();
 				}else{
-					a = Instantiate(theepori,theeporipoint.transform.position,Quaternion.identity) as Transform;
+					a = Instantiate(theepori,theeporipoint.transform.position,Quaternion.identity);
 					a.parent = theeporipoint;
 					GetComponent<AudioSource>().PlayOneShot(sword);
 					GetComponent<Animation>().CrossFade("block");
@@ -116,7 +116,7 @@ public class executionar : MonoBehaviour
 				GetComponent<AudioSource>().PlayOneShot(cry);
 				GetComponent<AudioSource>().PlayOneShot(cutflesh);
 				GetComponent<Animation>().CrossFade("hit 1");
-				a = Instantiate(blood,new Vector3(transform.position.x,transform.position.y + 1,transform.position.z),Quaternion.identity) as Transform;
+				a = Instantiate(blood,new Vector3(transform.position.x,transform.position.y + 1,transform.position.z),Quaternion.identity);
 				a.parent = transform;
 				life -= 5;
 				hit = true;
@@ -146,7 +146,7 @@ public class executionar : MonoBehaviour
 				GetComponent<AudioSource>().PlayOneShot(cutflesh);
 				GetComponent<Animation>().CrossFade("hit 1");
 				hit = true;
-				a = Instantiate(blood,new Vector3(transform.position.x,transform.position.y + 1,transform.position.z),Quaternion.identity) as Transform;
+				a = Instantiate(blood,new Vector3(transform.position.x,transform.position.y + 1,transform.position.z),Quaternion.identity);
 				a.parent = transform;
 				life -= 2;
 				var gh = life/100;

@@ -22,7 +22,7 @@ public class exesword : MonoBehaviour
 		if(o.name == "Bip01 Pelvis"){
 			if(((( spartan.GetComponent<Animation>().IsPlaying("attack 3") || spartan.GetComponent<Animation>().IsPlaying("attack 4")) || spartan.GetComponent<Animation>().IsPlaying("attack 6")))		){
 				if(!StatesCS.attacking){
-					Transform a = Instantiate(blood,bloodp.position,Quaternion.identity) as Transform;
+					Transform a = Instantiate(blood,bloodp.position,Quaternion.identity);
 					a.parent = bloodp;
 					GetComponent<AudioSource>().PlayOneShot(blow);
 					GetComponent<AudioSource>().PlayOneShot(cry);

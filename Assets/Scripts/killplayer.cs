@@ -59,7 +59,7 @@ public class killplayer : UnityEngine.MonoBehaviour
             this.dead = true;
             UnityEngine.Object.Destroy(o.gameObject);
             UnityEngine.Object.Destroy(this.blueplane.gameObject);
-            transform = (UnityEngine.Transform)UnityEngine.Object.Instantiate(this.blood, new UnityEngine.Vector3(this.transform.position.x, this.transform.position.y + 1, this.transform.position.z), UnityEngine.Quaternion.Euler(UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360)));
+            transform = UnityEngine.Object.Instantiate(this.blood, new UnityEngine.Vector3(this.transform.position.x, this.transform.position.y + 1, this.transform.position.z), UnityEngine.Quaternion.Euler(UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360)));
             transform.parent = this.transform;
             this.transform.GetComponent<UnityEngine.Animation>().Play("die");
             display.ono = display.ono + 1;
@@ -82,7 +82,7 @@ public class killplayer : UnityEngine.MonoBehaviour
             {
                 this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.beastcry);
                 this.transform.GetComponent<UnityEngine.Animation>().CrossFade("getHitMedium");
-                transform = (UnityEngine.Transform)UnityEngine.Object.Instantiate(this.blood, new UnityEngine.Vector3(this.transform.position.x, this.transform.position.y + 1, this.transform.position.z), UnityEngine.Quaternion.Euler(UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360)));
+                transform = UnityEngine.Object.Instantiate(this.blood, new UnityEngine.Vector3(this.transform.position.x, this.transform.position.y + 1, this.transform.position.z), UnityEngine.Quaternion.Euler(UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360)));
                 transform.parent = this.transform;
                 this.life = this.life - 1;
                 if (this.life < 0)
@@ -103,7 +103,7 @@ public class killplayer : UnityEngine.MonoBehaviour
                 {
                     this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.beastcry);
                     this.transform.GetComponent<UnityEngine.Animation>().CrossFade("getHitMedium");
-                    transform = (UnityEngine.Transform)UnityEngine.Object.Instantiate(this.blood, new UnityEngine.Vector3(this.transform.position.x, this.transform.position.y + 1, this.transform.position.z), UnityEngine.Quaternion.Euler(UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360)));
+                    transform = UnityEngine.Object.Instantiate(this.blood, new UnityEngine.Vector3(this.transform.position.x, this.transform.position.y + 1, this.transform.position.z), UnityEngine.Quaternion.Euler(UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360)));
                     transform.parent = this.transform;
                     this.life = this.life - 1;
                     if (this.life < 0)
@@ -124,7 +124,7 @@ public class killplayer : UnityEngine.MonoBehaviour
                     {
                         this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.beastcry);
                         this.transform.GetComponent<UnityEngine.Animation>().CrossFade("getHitMedium");
-                        transform = (UnityEngine.Transform)UnityEngine.Object.Instantiate(this.blood, this.transform.position, UnityEngine.Quaternion.identity);
+                        transform = UnityEngine.Object.Instantiate(this.blood, this.transform.position, UnityEngine.Quaternion.identity);
                         transform.parent = this.transform;
                         this.life = this.life - 2;
                         if (this.life < 0)

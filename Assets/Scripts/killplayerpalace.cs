@@ -75,7 +75,7 @@ public class killplayerpalace : UnityEngine.MonoBehaviour
                     if (UnityEngine.Random.Range(0, 10) < 7) this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.cry);
                     this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.cutflesh);
                     this.transform.GetComponent<UnityEngine.Animation>().CrossFade("gethit");
-                    this.a = (UnityEngine.Transform)UnityEngine.Object.Instantiate(this.blood, new UnityEngine.Vector3(this.transform.position.x, this.transform.position.y + 1, this.transform.position.z), UnityEngine.Quaternion.identity);
+                    this.a = UnityEngine.Object.Instantiate(this.blood, new UnityEngine.Vector3(this.transform.position.x, this.transform.position.y + 1, this.transform.position.z), UnityEngine.Quaternion.identity);
                     this.a.parent = this.transform;
                     this.life = this.life - 1;
                     num = this.life / 20;
@@ -114,7 +114,7 @@ public class killplayerpalace : UnityEngine.MonoBehaviour
                     if (UnityEngine.Random.Range(0, 10) < 7) this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.cry);
                     this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.cutflesh);
                     this.transform.GetComponent<UnityEngine.Animation>().CrossFade("gethit");
-                    this.a = (UnityEngine.Transform)UnityEngine.Object.Instantiate(this.blood, new UnityEngine.Vector3(this.transform.position.x, this.transform.position.y + 1, this.transform.position.z), UnityEngine.Quaternion.identity);
+                    this.a = UnityEngine.Object.Instantiate(this.blood, new UnityEngine.Vector3(this.transform.position.x, this.transform.position.y + 1, this.transform.position.z), UnityEngine.Quaternion.identity);
                     this.a.parent = this.transform;
                     this.life = this.life - 3;
                     num1 = this.life / 20;

@@ -85,7 +85,7 @@ public class killplayerspartan : MonoBehaviour
                     GetComponent<AudioSource>().PlayOneShot(cry);
                     GetComponent<AudioSource>().PlayOneShot(cutflesh);
                     transform.GetComponent<Animation>().CrossFade("gethit");
-                    a = (Transform)Instantiate(blood, new Vector3(transform.position.x, transform.position.y + 1f, transform.position.z), Quaternion.identity);
+                    a = Instantiate(blood, new Vector3(transform.position.x, transform.position.y + 1f, transform.position.z), Quaternion.identity);
                     a.parent = body;
                     life -= 1;
 
@@ -117,7 +117,7 @@ public class killplayerspartan : MonoBehaviour
                 GetComponent<AudioSource>().PlayOneShot(cry);
                 GetComponent<AudioSource>().PlayOneShot(cutflesh);
                 transform.GetComponent<Animation>().CrossFade("gethit");
-                a = (Transform)Instantiate(blood, new Vector3(transform.position.x, transform.position.y + 1f, transform.position.z), Quaternion.identity);
+                a = Instantiate(blood, new Vector3(transform.position.x, transform.position.y + 1f, transform.position.z), Quaternion.identity);
                 a.parent = body;
                 life -= 2;
 
@@ -158,7 +158,7 @@ public class killplayerspartan : MonoBehaviour
 
                 yield return new WaitForSeconds(0.5f);
 
-                Transform a = (Transform)Instantiate(blood, new Vector3(transform.position.x, transform.position.y + 1.5f, transform.position.z), Quaternion.Euler(0f, 90f, 0f));
+                Transform a = Instantiate(blood, new Vector3(transform.position.x, transform.position.y + 1.5f, transform.position.z), Quaternion.Euler(0f, 90f, 0f));
                 a.parent = body;
                 Destroy(GetComponent<BoxCollider>());
                 Destroy(GetComponent<CapsuleCollider>());
@@ -221,7 +221,7 @@ public class killplayerspartan : MonoBehaviour
 
     public virtual IEnumerator hey ()
     {
-        yield return new WaitForSeconds((float)2);
+        yield return new WaitForSeconds(2);
         transform.GetComponent<Animation>().CrossFade("idlebattle");
     }
 

@@ -71,11 +71,11 @@ public class mapclicks : MonoBehaviour {
 		startScreen.active=false;
 		creditScreen.active=false;
 		homeScreen.active=true;
-		(GetComponent(typeof(AudioSource)) as AudioSource).PlayOneShot(stap);
+		GetComponent<AudioSource>().PlayOneShot(stap);
 	}
 	public void creditshow(){
 		Debug.Log("creditshow");
-		(GetComponent(typeof(AudioSource)) as AudioSource).PlayOneShot(stap);
+		GetComponent<AudioSource>().PlayOneShot(stap);
 		startscreen=false;
 		homescreen=false;
 		levelscreen=false;
@@ -84,7 +84,7 @@ public class mapclicks : MonoBehaviour {
 		homeScreen.active=false;
 	}	
 	public void continuegame(){
-		(GetComponent(typeof(AudioSource)) as AudioSource).PlayOneShot(stap);
+		GetComponent<AudioSource>().PlayOneShot(stap);
 		startscreen=false;
 		homescreen=false;
 		levelscreen=true;
@@ -96,7 +96,7 @@ public class mapclicks : MonoBehaviour {
 	}
 	public void newgame(){
 		Debug.Log("newgame");
-		(GetComponent(typeof(AudioSource)) as AudioSource).PlayOneShot(stap);
+		GetComponent<AudioSource>().PlayOneShot(stap);
 		PlayerPrefs.SetInt("completed",0);
 		PlayerPrefs.SetInt("prophecy",0);
 		camlevel();
@@ -108,13 +108,13 @@ public class mapclicks : MonoBehaviour {
 		creditScreen.active=false;
 	}
 	public void rate(){
-		(GetComponent(typeof(AudioSource)) as AudioSource).PlayOneShot(stap);
+		GetComponent<AudioSource>().PlayOneShot(stap);
 		Application.OpenURL("market://details?id=com.example.app");
 		Debug.Log("rate");
 	}
 	public void exit(){
 		Debug.Log("exit");
-		(GetComponent(typeof(AudioSource)) as AudioSource).PlayOneShot(stap);
+		GetComponent<AudioSource>().PlayOneShot(stap);
 		Application.Quit();
 	}
 	public void Update () {
@@ -140,7 +140,7 @@ public class mapclicks : MonoBehaviour {
 							if(Mathf.Abs(endpos-startpos)/width <dist ){
 								ltl=1;
 								Debug.Log("ltl set to 1");
-								(GetComponent(typeof(AudioSource)) as AudioSource).PlayOneShot(ssword);
+								GetComponent<AudioSource>().PlayOneShot(ssword);
 								StartCoroutine(loadlevel());
 							}
 						}
@@ -150,7 +150,7 @@ public class mapclicks : MonoBehaviour {
 							endpos = cam.transform.position.z;
 							if(Mathf.Abs(endpos-startpos)/width <dist ){
 								ltl=2;
-								(GetComponent(typeof(AudioSource)) as AudioSource).PlayOneShot(ssword);
+								GetComponent<AudioSource>().PlayOneShot(ssword);
 								StartCoroutine(loadlevel());
 							}
 						}
@@ -160,7 +160,7 @@ public class mapclicks : MonoBehaviour {
 							endpos = cam.transform.position.z;
 							if(Mathf.Abs(endpos-startpos)/width <dist ){
 								ltl=3;
-								(GetComponent(typeof(AudioSource)) as AudioSource).PlayOneShot(ssword);
+								GetComponent<AudioSource>().PlayOneShot(ssword);
 								StartCoroutine(loadlevel());
 							}
 						}
@@ -170,7 +170,7 @@ public class mapclicks : MonoBehaviour {
 							endpos = cam.transform.position.z;
 							if(Mathf.Abs(endpos-startpos)/width <dist ){
 								ltl=4;
-								(GetComponent(typeof(AudioSource)) as AudioSource).PlayOneShot(ssword);
+								GetComponent<AudioSource>().PlayOneShot(ssword);
 								StartCoroutine(loadlevel());
 							}
 						}
@@ -180,7 +180,7 @@ public class mapclicks : MonoBehaviour {
 							endpos = cam.transform.position.z;
 							if(Mathf.Abs(endpos-startpos)/width <dist ){
 								ltl=5;
-								(GetComponent(typeof(AudioSource)) as AudioSource).PlayOneShot(ssword);
+								GetComponent<AudioSource>().PlayOneShot(ssword);
 								StartCoroutine(loadlevel());
 							}
 						}
@@ -190,7 +190,7 @@ public class mapclicks : MonoBehaviour {
 							endpos = cam.transform.position.z;
 							if(Mathf.Abs(endpos-startpos)/width <dist ){
 								ltl=6;
-								(GetComponent(typeof(AudioSource)) as AudioSource).PlayOneShot(ssword);
+								GetComponent<AudioSource>().PlayOneShot(ssword);
 								StartCoroutine(loadlevel());
 							}
 						}
@@ -200,7 +200,7 @@ public class mapclicks : MonoBehaviour {
 							endpos = cam.transform.position.z;
 							if(Mathf.Abs(endpos-startpos)/width <dist ){
 								ltl=7;
-								(GetComponent(typeof(AudioSource)) as AudioSource).PlayOneShot(ssword);
+								GetComponent<AudioSource>().PlayOneShot(ssword);
 								StartCoroutine(loadlevel());
 							}
 						}
@@ -210,7 +210,7 @@ public class mapclicks : MonoBehaviour {
 							endpos = cam.transform.position.z;
 							if(Mathf.Abs(endpos-startpos)/width <dist ){
 								ltl=8;
-								(GetComponent(typeof(AudioSource)) as AudioSource).PlayOneShot(ssword);
+								GetComponent<AudioSource>().PlayOneShot(ssword);
 								StartCoroutine(loadlevel());
 							}
 						}
@@ -221,7 +221,7 @@ public class mapclicks : MonoBehaviour {
 							if(Mathf.Abs(endpos-startpos)/width <dist ){
 								ltl=9;
 								Debug.Log("set to 9");
-								(GetComponent(typeof(AudioSource)) as AudioSource).PlayOneShot(ssword);
+								GetComponent<AudioSource>().PlayOneShot(ssword);
 								StartCoroutine(loadlevel());
 							}
 						}
@@ -232,7 +232,7 @@ public class mapclicks : MonoBehaviour {
 							if(Mathf.Abs(endpos-startpos)/width <dist ){
 								ltl=10;
 								Debug.Log("set to 10");
-								(GetComponent(typeof(AudioSource)) as AudioSource).PlayOneShot(ssword);
+								GetComponent<AudioSource>().PlayOneShot(ssword);
 								StartCoroutine(loadlevel());
 							}
 						}
@@ -248,7 +248,7 @@ public class mapclicks : MonoBehaviour {
 			startscreen=false;
 			homescreen=true;
 			levelscreen=false;
-			(GetComponent(typeof(AudioSource)) as AudioSource).PlayOneShot(stap);
+			GetComponent<AudioSource>().PlayOneShot(stap);
 		}
 	}
 	public IEnumerator loadlevel(){
@@ -275,7 +275,7 @@ public class mapclicks : MonoBehaviour {
 		var curpos= cam.position;
 		curpos.y = y;
 		cam.position = curpos;
-		(GetComponent(typeof(AudioSource)) as AudioSource).PlayOneShot(slevel);
+		GetComponent<AudioSource>().PlayOneShot(slevel);
 	}
 	public void camanimation(){
 		camanim.Play("homecam");

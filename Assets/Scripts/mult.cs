@@ -15,7 +15,7 @@ public class mult : MonoBehaviour {
 			else
 				Destroy(x.transform.gameObject);
 			if(tgap<1500){
-				Transform obj = Instantiate(t,new Vector3( -250,0,tgap),Quaternion.identity) as Transform;
+				Transform obj = Instantiate(t,new Vector3( -250,0,tgap),Quaternion.identity);
 				Debug.Log("hi" + x.transform.position.z);
 				obj.gameObject.active=true;
 				tgap+=500;

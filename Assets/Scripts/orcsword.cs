@@ -52,7 +52,7 @@ public class orcsword : MonoBehaviour {
 				
 				transform.GetComponent<Animation>().CrossFade("beaten");
 				
-				a = (Transform)Instantiate (blood,new Vector3(transform.position.x,transform.position.y+1,transform.position.z),Quaternion.identity);
+				a = Instantiate (blood,new Vector3(transform.position.x,transform.position.y+1,transform.position.z),Quaternion.identity);
 				
 				a.parent= body.transform;
 				
@@ -88,7 +88,7 @@ public class orcsword : MonoBehaviour {
 				
 				transform.GetComponent<Animation>().CrossFade("beaten");
 				
-				a = (Transform)Instantiate (blood,new Vector3(transform.position.x,transform.position.y+1,transform.position.z),Quaternion.identity);
+				a = Instantiate (blood,new Vector3(transform.position.x,transform.position.y+1,transform.position.z),Quaternion.identity);
 				
 				a.parent= body.transform;
 				

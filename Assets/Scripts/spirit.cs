@@ -41,7 +41,7 @@ public class spirit : MonoBehaviour {
 			part.active=false;
 			transform.GetComponent<Animation>().CrossFade("run");
 			StartCoroutine(jumpObject(transform,transform.position, pos[count], 10));
-			Transform tempo = (Transform)Instantiate (go,pos[count],Quaternion.identity);
+			Transform tempo = Instantiate (go,pos[count],Quaternion.identity);
 			transform.LookAt(tempo);
 			count++;
 			Destroy (tempo.gameObject);
@@ -54,7 +54,7 @@ public class spirit : MonoBehaviour {
 	{
 		yield return new WaitForSeconds(10);
 		if(count<pos.Length){
-			Transform tempo = (Transform)Instantiate (go,pos[count],Quaternion.identity);
+			Transform tempo = Instantiate (go,pos[count],Quaternion.identity);
 			
 			transform.LookAt(tempo);
 			Destroy (tempo.gameObject);

@@ -32,16 +32,15 @@ public class archerport : MonoBehaviour {
   shootv=true;
  }
  public void Update () {
-  bool t=true;
   if(transform.GetComponent<Animation>().IsPlaying("die"))
    die=true;
   if(!shootv)
    shootonce=true;
-  if(climb.climbv==t) {
+  if(climb.climbv) {
    die=true;
    transform.rotation = Quaternion.Euler(0, transform.rotation.eulerAngles.y, 0);
   }
-  if(!climb.climbv && die==t && !transform.GetComponent<Animation>().IsPlaying("die")) {
+  if(!climb.climbv && die && !transform.GetComponent<Animation>().IsPlaying("die")) {
    die=false;
    StartCoroutine( shoot() );
   }

@@ -194,7 +194,6 @@ public class attackjungle : MonoBehaviour
 	}
 	
 	public virtual  void Update (){
-		bool c = true;
 		if (lrot) {
 			bigachilles.transform.Rotate (0, -30 * Time.deltaTime, 0, Space.World);
 		}
@@ -205,7 +204,7 @@ public class attackjungle : MonoBehaviour
 		
 		
 		if (otheranim) {
-			if (!achilles.GetComponent<Animation>().IsPlaying("SHOOT AND LOAD") && achilles.GetComponent<Animation>().isPlaying == c ) {
+			if (!achilles.GetComponent<Animation>().IsPlaying("SHOOT AND LOAD") && achilles.GetComponent<Animation>().isPlaying ) {
 				shootarrow  = false;	
 				
 				pointer.gameObject.active= false;

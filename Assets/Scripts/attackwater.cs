@@ -16,7 +16,7 @@ public class attackwater : MonoBehaviour
 		
 		
 		
-		Transform d = Instantiate(dg,hand.position,hand.rotation);
+		Instantiate(dg,hand.position,hand.rotation);
 		
 	}
 	

@@ -88,15 +88,13 @@ public class executionar : MonoBehaviour
 					a = Instantiate(blood,new Vector3(transform.position.x,transform.position.y + 1,transform.position.z),Quaternion.identity);
 					a.parent = transform;
 					life -= 1;
-					var cp = life/100;
-					Vector3 bp = lifecv.localScale;
-					bp.y = cp;
-					lifecv.localScale = bp;
+					Vector3 scale = lifecv.localScale;
+					scale.y = life/100;
+					lifecv.localScale = scale;
 					if(life < 0){
-						var lo = 0;
-						Vector3 xp = lifecv.localScale;
-						xp.y = lo;
-						lifecv.localScale = xp;
+						scale = lifecv.localScale;
+						scale.y = 0;
+						lifecv.localScale = scale;
 						dead = true;
 						Instantiate(blood,transform.position,Quaternion.identity);
 						GetComponent<Animation>().CrossFade("death");
@@ -120,15 +118,13 @@ public class executionar : MonoBehaviour
 				a.parent = transform;
 				life -= 5;
 				hit = true;
-				var wr = life/100;
-				Vector3 hb = lifecv.localScale;
-				hb.y = wr;
-				lifecv.localScale = hb;
+				Vector3 scale = lifecv.localScale;
+				scale.y = life/100;
+				lifecv.localScale = scale;
 				if(life < 0){
-					var lp = 0;
-					Vector3 vp = lifecv.localScale;
-					vp.y = lp;
-					lifecv.localScale = vp;
+					scale = lifecv.localScale;
+					scale.y = 0;
+					lifecv.localScale = scale;
 					dead = true;
 					Instantiate(blood,transform.position,Quaternion.identity);
 					startassassin.finish = true;
@@ -149,15 +145,13 @@ public class executionar : MonoBehaviour
 				a = Instantiate(blood,new Vector3(transform.position.x,transform.position.y + 1,transform.position.z),Quaternion.identity);
 				a.parent = transform;
 				life -= 2;
-				var gh = life/100;
-				Vector3 ja = lifecv.localScale;
-				ja.y = gh;
-				lifecv.localScale = ja;
+				Vector3 scale = lifecv.localScale;
+				scale.y = life/100;
+				lifecv.localScale = scale;
 				if(life < 0){
-					var fb = 0;
-					Vector3 jj = lifecv.localScale;
-					jj.y = fb;
-					lifecv.localScale = jj;
+					scale = lifecv.localScale;
+					scale.y = 0;
+					lifecv.localScale = scale;
 					dead = true;
 					Instantiate(blood,transform.position,Quaternion.identity);
 					GetComponent<Animation>().CrossFade("death");

@@ -57,16 +57,14 @@ public class killassassin : MonoBehaviour
 						a = Instantiate(blood, new Vector3(transform.position.x, transform.position.y + 1, transform.position.z), Quaternion.identity);
 						a.parent = transform;
 						life = life - 1;
-						var y = life / 15;
-						var x = lifecv.transform.localScale;
-						x.y = y;
-						lifecv.transform.localScale = x;
+						var scale = lifecv.transform.localScale;
+						scale.y = life / 15;
+						lifecv.transform.localScale = scale;
 						if (life < 0)
 						{
-							var y2 = 0;
-							var x3 = lifecv.transform.localScale;
-							x3.y = y2;
-							lifecv.transform.localScale = x3;
+							scale = lifecv.transform.localScale;
+							scale.y = 0;
+							lifecv.transform.localScale = scale;
 							dead = true;
 							Instantiate(blood, transform.position, Quaternion.identity);
 							startassassin.ono++;
@@ -91,10 +89,9 @@ public class killassassin : MonoBehaviour
 				else if (stealth.GetComponent<Animation>().IsPlaying("attack3"))
 				{
 					GetComponent<AudioSource>().PlayOneShot(cry);
-					var y3 = 0;
-					var x5 = lifecv.transform.localScale;
-					x5.y = y3;
-					lifecv.transform.localScale = x5;
+					var scale = lifecv.transform.localScale;
+					scale.y = 0;
+					lifecv.transform.localScale = scale;
 					dead = true;
 					yield return new WaitForSeconds(0.3f);
 					Instantiate(blood, transform.position, Quaternion.identity);
@@ -115,16 +112,14 @@ public class killassassin : MonoBehaviour
 					a = Instantiate(blood, new Vector3(transform.position.x, transform.position.y + 1, transform.position.z), Quaternion.identity);
 					a.parent = transform;
 					life = life - 2;
-					var y5 = life / 15;
-					var x8 = lifecv.transform.localScale;
-					x8.y = y5;
-					lifecv.transform.localScale = x8;
+					var scale = lifecv.transform.localScale;
+					scale.y = life / 15;
+					lifecv.transform.localScale = scale;
 					if (life < 0)
 					{
-						var y6 = 0;
-						var x10 = lifecv.transform.localScale;
-						x10.y = y6;
-						lifecv.transform.localScale = x10;
+						scale = lifecv.transform.localScale;
+						scale.y = 0;
+						lifecv.transform.localScale = scale;
 						dead = true;
 						Instantiate(blood, transform.position, Quaternion.identity);
 						transform.GetComponent<Animation>().CrossFade("diehard");

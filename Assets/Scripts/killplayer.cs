@@ -52,15 +52,15 @@ public class killplayer : UnityEngine.MonoBehaviour
 
     public virtual void OnTriggerEnter(UnityEngine.Collider o)
     {
-        UnityEngine.Transform transform;
+        UnityEngine.Transform bloodclone;
         if (o.name.StartsWith("dagger") && !this.dead)
         {
             this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.daggersound);
             this.dead = true;
             UnityEngine.Object.Destroy(o.gameObject);
             UnityEngine.Object.Destroy(this.blueplane.gameObject);
-            transform = UnityEngine.Object.Instantiate(this.blood, new UnityEngine.Vector3(this.transform.position.x, this.transform.position.y + 1, this.transform.position.z), UnityEngine.Quaternion.Euler(UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360)));
-            transform.parent = this.transform;
+            bloodclone = UnityEngine.Object.Instantiate(this.blood, new UnityEngine.Vector3(this.transform.position.x, this.transform.position.y + 1, this.transform.position.z), UnityEngine.Quaternion.Euler(UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360)));
+            bloodclone.parent = this.transform;
             this.transform.GetComponent<UnityEngine.Animation>().Play("die");
             display.ono = display.ono + 1;
             this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.beast);
@@ -82,8 +82,8 @@ public class killplayer : UnityEngine.MonoBehaviour
             {
                 this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.beastcry);
                 this.transform.GetComponent<UnityEngine.Animation>().CrossFade("getHitMedium");
-                transform = UnityEngine.Object.Instantiate(this.blood, new UnityEngine.Vector3(this.transform.position.x, this.transform.position.y + 1, this.transform.position.z), UnityEngine.Quaternion.Euler(UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360)));
-                transform.parent = this.transform;
+                bloodclone = UnityEngine.Object.Instantiate(this.blood, new UnityEngine.Vector3(this.transform.position.x, this.transform.position.y + 1, this.transform.position.z), UnityEngine.Quaternion.Euler(UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360)));
+                bloodclone.parent = this.transform;
                 this.life = this.life - 1;
                 if (this.life < 0)
                 {
@@ -103,8 +103,8 @@ public class killplayer : UnityEngine.MonoBehaviour
                 {
                     this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.beastcry);
                     this.transform.GetComponent<UnityEngine.Animation>().CrossFade("getHitMedium");
-                    transform = UnityEngine.Object.Instantiate(this.blood, new UnityEngine.Vector3(this.transform.position.x, this.transform.position.y + 1, this.transform.position.z), UnityEngine.Quaternion.Euler(UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360)));
-                    transform.parent = this.transform;
+                    bloodclone = UnityEngine.Object.Instantiate(this.blood, new UnityEngine.Vector3(this.transform.position.x, this.transform.position.y + 1, this.transform.position.z), UnityEngine.Quaternion.Euler(UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360), UnityEngine.Random.Range(0, 360)));
+                    bloodclone.parent = this.transform;
                     this.life = this.life - 1;
                     if (this.life < 0)
                     {
@@ -124,8 +124,8 @@ public class killplayer : UnityEngine.MonoBehaviour
                     {
                         this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.beastcry);
                         this.transform.GetComponent<UnityEngine.Animation>().CrossFade("getHitMedium");
-                        transform = UnityEngine.Object.Instantiate(this.blood, this.transform.position, UnityEngine.Quaternion.identity);
-                        transform.parent = this.transform;
+                        bloodclone = UnityEngine.Object.Instantiate(this.blood, this.transform.position, UnityEngine.Quaternion.identity);
+                        bloodclone.parent = this.transform;
                         this.life = this.life - 2;
                         if (this.life < 0)
                         {

@@ -50,14 +50,6 @@ public class killplayerpalace : UnityEngine.MonoBehaviour
 
     public virtual void OnTriggerEnter(UnityEngine.Collider o)
     {
-        float num;
-        UnityEngine.Vector3 vector3;
-        int i;
-        UnityEngine.Vector3 vector31;
-        float num1;
-        UnityEngine.Vector3 vector32;
-        int i1;
-        UnityEngine.Vector3 vector33;
         if (o.name == "stop" && this.follow && !this.dead)
         {
             this.transform.LookAt(this.achilles);
@@ -78,20 +70,18 @@ public class killplayerpalace : UnityEngine.MonoBehaviour
                     this.a = UnityEngine.Object.Instantiate(this.blood, new UnityEngine.Vector3(this.transform.position.x, this.transform.position.y + 1, this.transform.position.z), UnityEngine.Quaternion.identity);
                     this.a.parent = this.transform;
                     this.life = this.life - 1;
-                    num = this.life / 20;
-                    vector3 = this.lifecv.transform.localScale;
-                    vector3.y = num;
-                    this.lifecv.transform.localScale = vector3;
+                    UnityEngine.Vector3 scale = this.lifecv.transform.localScale;
+                    scale.y = this.life / 20;
+                    this.lifecv.transform.localScale = scale;
                     if (!(this.life < 0))
                     {
                         this.transform.GetComponent<UnityEngine.Animation>().CrossFadeQueued("attack");
                     }
                     else
                     {
-                        i = 0;
-                        vector31 = this.lifecv.transform.localScale;
-                        vector31.y = i;
-                        this.lifecv.transform.localScale = vector31;
+                        scale = this.lifecv.transform.localScale;
+                        scale.y = 0;
+                        this.lifecv.transform.localScale = scale;
                         this.dead = true;
                         UnityEngine.Object.Instantiate(this.blood, this.transform.position, UnityEngine.Quaternion.identity);
                         startpalace.ono = startpalace.ono + 1;
@@ -117,20 +107,18 @@ public class killplayerpalace : UnityEngine.MonoBehaviour
                     this.a = UnityEngine.Object.Instantiate(this.blood, new UnityEngine.Vector3(this.transform.position.x, this.transform.position.y + 1, this.transform.position.z), UnityEngine.Quaternion.identity);
                     this.a.parent = this.transform;
                     this.life = this.life - 3;
-                    num1 = this.life / 20;
-                    vector32 = this.lifecv.transform.localScale;
-                    vector32.y = num1;
-                    this.lifecv.transform.localScale = vector32;
+                    UnityEngine.Vector3 scale = this.lifecv.transform.localScale;
+                    scale.y = this.life / 20;
+                    this.lifecv.transform.localScale = scale;
                     if (!(this.life < 0))
                     {
                         this.transform.GetComponent<UnityEngine.Animation>().CrossFadeQueued("attack");
                     }
                     else
                     {
-                        i1 = 0;
-                        vector33 = this.lifecv.transform.localScale;
-                        vector33.y = i1;
-                        this.lifecv.transform.localScale = vector33;
+                        scale = this.lifecv.transform.localScale;
+                        scale.y = 0;
+                        this.lifecv.transform.localScale = scale;
                         this.dead = true;
                         UnityEngine.Object.Instantiate(this.blood, this.transform.position, UnityEngine.Quaternion.identity);
                         this.transform.GetComponent<UnityEngine.Animation>().CrossFade("diehard");

@@ -158,8 +158,8 @@ public class killplayerspartan : MonoBehaviour
 
                 yield return new WaitForSeconds(0.5f);
 
-                Transform a = Instantiate(blood, new Vector3(transform.position.x, transform.position.y + 1.5f, transform.position.z), Quaternion.Euler(0f, 90f, 0f));
-                a.parent = body;
+                Transform bloodclone = Instantiate(blood, new Vector3(transform.position.x, transform.position.y + 1.5f, transform.position.z), Quaternion.Euler(0f, 90f, 0f));
+                bloodclone.parent = body;
                 Destroy(GetComponent<BoxCollider>());
                 Destroy(GetComponent<CapsuleCollider>());
                 transform.GetComponent<Animation>().CrossFade("diehard");

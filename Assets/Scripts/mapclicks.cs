@@ -27,9 +27,8 @@ public class mapclicks : MonoBehaviour {
 		bno=0;
 		levels[1].active=true;
 		levels[2].active=true;
-		var y = 1.5f;
 		var curpos= cam.position;
-		curpos.y = y;
+		curpos.y = 1.5f;
 		cam.position = curpos;
 		dist=0.0001f;
 		width = Screen.width;
@@ -257,9 +256,8 @@ public class mapclicks : MonoBehaviour {
 		Application.LoadLevel("0loading");
 	}
 	public void camhome(){
-		var y = 40;
 		var curpos= cam.position;
-		curpos.y = y;
+		curpos.y = 40;
 		cam.position = curpos;
 		camanimation();
 		if(PlayerPrefs.GetInt("completed")>0)
@@ -271,9 +269,8 @@ public class mapclicks : MonoBehaviour {
 	public void camlevel(){
 		setlevels();
 		camanim.Stop();
-		var y = 1.5f;
 		var curpos= cam.position;
-		curpos.y = y;
+		curpos.y = 1.5f;
 		cam.position = curpos;
 		GetComponent<AudioSource>().PlayOneShot(slevel);
 	}

@@ -21,9 +21,8 @@ public class mult : MonoBehaviour {
 				tgap+=500;
 			}else{
 				lt.gameObject.active=true;
-				var z = 1500;
 				var currentPos = lt.transform.position;
-				currentPos.z = z;
+				currentPos.z = 1500;
 				lt.transform.position = currentPos;
 			}
 		}

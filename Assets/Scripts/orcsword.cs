@@ -57,16 +57,14 @@ public class orcsword : MonoBehaviour {
 				a.parent= body.transform;
 				
 				life -= 1;
-				float temp = life/20;
 				Vector3 localScale = lifecv.transform.localScale;
-				localScale.y = temp;
+				localScale.y = life/20;
 				lifecv.transform.localScale = localScale;
 				if(life<0)
 				{
-					temp=0;
-					Vector3 localScale1 = lifecv.transform.localScale;
-					localScale1.y = temp;
-					lifecv.transform.localScale = localScale1;
+					localScale = lifecv.transform.localScale;
+					localScale.y = 0;
+					lifecv.transform.localScale = localScale;
 					
 					dead=true;
 					Instantiate (blood,transform.position,Quaternion.identity);
@@ -93,16 +91,14 @@ public class orcsword : MonoBehaviour {
 				a.parent= body.transform;
 				
 				life -= 3;
-				float temp = life/20;
 				Vector3 localScale = lifecv.transform.localScale;
-				localScale.y = temp;
+				localScale.y = life/20;
 				lifecv.transform.localScale = localScale;
 				if(life<0)
 				{
-					temp=0;
-					Vector3 localScale1 = lifecv.transform.localScale;
-					localScale1.y = temp;
-					lifecv.transform.localScale = localScale1;
+					localScale = lifecv.transform.localScale;
+					localScale.y = 0;
+					lifecv.transform.localScale = localScale;
 					dead=true;
 					Instantiate (blood,transform.position,Quaternion.identity);
 					transform.transform.GetComponent<Animation>().CrossFade("die");

@@ -224,7 +224,6 @@ public class startpalace : MonoBehaviour {
     }
 	// Update is called once per frame
 	void Update () {
-		bool p = true;
 
         if (ono == 9)
         {
@@ -268,7 +267,7 @@ public class startpalace : MonoBehaviour {
             StartCoroutine(gf());
 
         }
-		if(cuts==p)
+		if(cuts)
 		{
 			cuts =false;
             

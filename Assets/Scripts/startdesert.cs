@@ -203,7 +203,7 @@ public class startdesert : MonoBehaviour {
 		alldown=false;
 
 		Screen.orientation=ScreenOrientation.LandscapeLeft;
-		Screen.sleepTimeout=-1;
+		Screen.sleepTimeout=SleepTimeout.NeverSleep;
 		map.gameObject.active=false;
 		achilies.gameObject.active=false;
 		can.gameObject.active=false;

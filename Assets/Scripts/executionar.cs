@@ -92,7 +92,6 @@ public class executionar : MonoBehaviour
 					scale.y = life/100;
 					lifecv.localScale = scale;
 					if(life < 0){
-						scale = lifecv.localScale;
 						scale.y = 0;
 						lifecv.localScale = scale;
 						dead = true;
@@ -122,7 +121,6 @@ public class executionar : MonoBehaviour
 				scale.y = life/100;
 				lifecv.localScale = scale;
 				if(life < 0){
-					scale = lifecv.localScale;
 					scale.y = 0;
 					lifecv.localScale = scale;
 					dead = true;
@@ -149,7 +147,6 @@ public class executionar : MonoBehaviour
 				scale.y = life/100;
 				lifecv.localScale = scale;
 				if(life < 0){
-					scale = lifecv.localScale;
 					scale.y = 0;
 					lifecv.localScale = scale;
 					dead = true;

@@ -62,7 +62,6 @@ public class killassassin : MonoBehaviour
 						lifecv.transform.localScale = scale;
 						if (life < 0)
 						{
-							scale = lifecv.transform.localScale;
 							scale.y = 0;
 							lifecv.transform.localScale = scale;
 							dead = true;
@@ -117,7 +116,6 @@ public class killassassin : MonoBehaviour
 					lifecv.transform.localScale = scale;
 					if (life < 0)
 					{
-						scale = lifecv.transform.localScale;
 						scale.y = 0;
 						lifecv.transform.localScale = scale;
 						dead = true;

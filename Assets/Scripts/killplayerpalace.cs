@@ -79,7 +79,6 @@ public class killplayerpalace : UnityEngine.MonoBehaviour
                     }
                     else
                     {
-                        scale = this.lifecv.transform.localScale;
                         scale.y = 0;
                         this.lifecv.transform.localScale = scale;
                         this.dead = true;
@@ -116,7 +115,6 @@ public class killplayerpalace : UnityEngine.MonoBehaviour
                     }
                     else
                     {
-                        scale = this.lifecv.transform.localScale;
                         scale.y = 0;
                         this.lifecv.transform.localScale = scale;
                         this.dead = true;

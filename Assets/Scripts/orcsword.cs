@@ -62,7 +62,6 @@ public class orcsword : MonoBehaviour {
 				lifecv.transform.localScale = localScale;
 				if(life<0)
 				{
-					localScale = lifecv.transform.localScale;
 					localScale.y = 0;
 					lifecv.transform.localScale = localScale;
 					
@@ -96,7 +95,6 @@ public class orcsword : MonoBehaviour {
 				lifecv.transform.localScale = localScale;
 				if(life<0)
 				{
-					localScale = lifecv.transform.localScale;
 					localScale.y = 0;
 					lifecv.transform.localScale = localScale;
 					dead=true;

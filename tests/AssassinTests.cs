@@ -54,7 +54,7 @@ public class AssassinTests : Level
         var activator = Body("activator");
         var assassins = new[] { Assassin(activator.transform), Assassin(activator.transform) };
         var door = Add<opendoor>("door", d => d.ono = 2);
-        var exe = Executioner(3);
+        var exe = Executioner(5);
         var entrance = Add<villain>(player, v =>
         {
             v.v = exe.transform;
@@ -152,6 +152,12 @@ public class AssassinTests : Level
         Engine.Run(0.35f);
         Assert.True(a.dead && Playing(a, "diehard") && !a.GetComponent<CapsuleCollider>().enabled);
         Assert.Equal(1, startassassin.ono);
+        var b = Assassin(Body("activator").transform);
+        Engine.Step();
+        b.life = 2;
+        anim.Play("attackbig");
+        Enter(b, sword);
+        Assert.True(b.dead && Playing(b, "diehard"));
     }
 
     [Fact]

@@ -68,6 +68,7 @@ public class DesertTests : Level
             Enter(player.transform, special.gameObject);
             Enter(special, player);
         }
+        Assert.False(specials[0].GetComponent<Collider>().enabled);
         Engine.Step();
         Assert.Equal(3, displaydesert.sno);
         Assert.True(specials[0] == null);

@@ -107,7 +107,8 @@ public class JungleTests : Level
         Object.Destroy(activator);
         Engine.Run(0.1f);
         Assert.True(lions.All(l => Playing(l.lion, "run") && l.transform.position.z < 30));
-        while (!lions[0].dead) Enter(lions[0], Shoot());
+        for (int n = 0; n < 3; n++) Enter(lions[0], Shoot());
+        Assert.True(lions[0].dead);
         while (lions[1] != null)
         {
             buttons.onClick();
@@ -195,14 +196,16 @@ public class JungleTests : Level
         Engine.Run(2);
         Assert.True(Playing(beast.dragon, "idlefire"));
         Enter(beast, Body("elvenarrow"));
-        Assert.Equal(47, beast.life);
+        Assert.Equal(47.5f, beast.life);
         Engine.Run(5);
         Assert.True(Playing(beast.dragon, "theethuppi") && flame.mi.gameObject.activeSelf);
         Enter(beast, Body("tball"));
-        Assert.Equal(47, beast.life);
+        Assert.Equal(47.5f, beast.life);
         Engine.Run(1);
-        while (!beast.dead) Enter(beast, Body("tball"));
-        Assert.Equal(-3, beast.life);
+        Enter(beast, Body("tball"));
+        Assert.Equal(42.5f, beast.life);
+        while (!beast.dead) Enter(beast, Body("elvenarrow"));
+        Assert.Equal(0, beast.cube.localScale.z, 4);
         Assert.True(Playing(beast.dragon, "death") && level.touch.gameObject.activeSelf);
         Engine.Step();
         Assert.True(Playing(body.cam, "drag4") && !body.duck.activeSelf);
@@ -245,6 +248,7 @@ public class JungleTests : Level
         var bite = Add<killplayerdragon>("bite", k => k.lady = model);
         bite.cat.GetComponent<Animation>().Play("fly attack");
         Engine.Step();
+        Enter(bite, player);
         Stay(bite, player);
         Stay(bite, player);
         Engine.Run(0.55f);

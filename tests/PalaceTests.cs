@@ -150,6 +150,9 @@ public class PalaceTests : Level
         model.GetComponent<Animation>().Play("attack 5");
         Enter(spartan, sword);
         Assert.Equal(16, spartan.life);
+        spartan.life = 3;
+        Enter(spartan, sword);
+        Assert.True(spartan.dead);
         model.GetComponent<Animation>().Play("idle");
         attackpalace.defence = true;
         Enter(blade, player);

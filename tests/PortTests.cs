@@ -56,12 +56,15 @@ public class PortTests : Level
         Assert.True(exit.t.gameObject.activeSelf);
         Exit(exit, player);
         Assert.False(exit.t.gameObject.activeSelf);
+        int hits = 0;
         while (!orc.dead)
         {
+            hits++;
             buttons.onClick();
             Enter(orc, sword);
             Engine.Run(1.1f);
         }
+        Assert.Equal(20, hits);
         Assert.Equal(0, startport.orcno);
         Assert.True(Playing(orc, "die"));
         foreach (var archer in archers)

@@ -99,6 +99,9 @@ public class SeaTests : Level
         Assert.Equal(new[] { prefab.splashsound }, Played(shot));
         Assert.False(shot.arrowrender.GetComponent<Renderer>().enabled);
         Assert.True(other.arrowrender.GetComponent<Renderer>().enabled);
+        var at = shot.transform.position;
+        Engine.Step();
+        Assert.Equal(at, shot.transform.position);
         Enter(other, Body("boat"));
         Assert.Equal(new[] { prefab.hitsoundboat }, Played(other));
         Engine.Run(5.8f);
@@ -113,8 +116,10 @@ public class SeaTests : Level
         var hull = Add<rotateboat>("hull");
         hull.transform.localRotation = Quaternion.Euler(300, 20, 0);
         Engine.Touch(TouchPhase.Began, 1, 1);
-        Engine.Step();
+        Engine.Step(100);
         Assert.Equal(300, hull.transform.eulerAngles.x, 2);
+        Engine.Step();
+        Assert.True(hull.transform.eulerAngles.x > 299);
         Engine.Run(10);
         Vector3 e = hull.transform.eulerAngles;
         Assert.True(e.y < 0.01f || e.y > 359.99f);

@@ -21,7 +21,7 @@ public class arrow : MonoBehaviour
 	
 	public void Update()
 	{
-		transform.Translate((Vector3.forward*Time.deltaTime*150));
+		transform.Translate((Vector3.forward*Time.deltaTime*speed));
 	}
 	
 	public void OnTriggerEnter(Collider o)

@@ -6,7 +6,7 @@ using System.Collections;
 public class dragonground : MonoBehaviour
 {
 
-	public int life;
+	public float life;
 	public Transform dragon;
 	public Transform cube;
 	public AudioClip cry;
@@ -63,7 +63,7 @@ public class dragonground : MonoBehaviour
 			else
 				dragon.transform.GetComponent<Animation>().CrossFade("hit2");
 			dragon.transform.GetComponent<Animation>().CrossFadeQueued("stand");
-			life=(int)(life-2.5f);
+			life-=2.5f;
 			Vector3 sc=cube.localScale;
 			sc.z-=0.05f;
 			cube.localScale=sc;

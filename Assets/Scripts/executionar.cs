@@ -91,7 +91,7 @@ public class executionar : MonoBehaviour
 					Vector3 scale = lifecv.localScale;
 					scale.y = life/100;
 					lifecv.localScale = scale;
-					if(life < 0){
+					if(life <= 0){
 						scale.y = 0;
 						lifecv.localScale = scale;
 						dead = true;
@@ -120,7 +120,7 @@ public class executionar : MonoBehaviour
 				Vector3 scale = lifecv.localScale;
 				scale.y = life/100;
 				lifecv.localScale = scale;
-				if(life < 0){
+				if(life <= 0){
 					scale.y = 0;
 					lifecv.localScale = scale;
 					dead = true;
@@ -146,7 +146,7 @@ public class executionar : MonoBehaviour
 				Vector3 scale = lifecv.localScale;
 				scale.y = life/100;
 				lifecv.localScale = scale;
-				if(life < 0){
+				if(life <= 0){
 					scale.y = 0;
 					lifecv.localScale = scale;
 					dead = true;

@@ -12,6 +12,7 @@ public class getpower : MonoBehaviour
 		if (o.name == "Achilles")
 		{
 			GetComponent<Renderer>().enabled = false;
+			GetComponent<Collider>().enabled = false;
 			GetComponent<AudioSource>().PlayOneShot(sp);
 			plane.GetComponent<Animation>().Play("clearing");
 			displaydesert.ono++;

@@ -60,7 +60,7 @@ public class killassassin : MonoBehaviour
 						var scale = lifecv.transform.localScale;
 						scale.y = life / 15;
 						lifecv.transform.localScale = scale;
-						if (life < 0)
+						if (life <= 0)
 						{
 							scale.y = 0;
 							lifecv.transform.localScale = scale;
@@ -114,7 +114,7 @@ public class killassassin : MonoBehaviour
 					var scale = lifecv.transform.localScale;
 					scale.y = life / 15;
 					lifecv.transform.localScale = scale;
-					if (life < 0)
+					if (life <= 0)
 					{
 						scale.y = 0;
 						lifecv.transform.localScale = scale;

@@ -30,8 +30,9 @@ public class killplayerdragon : UnityEngine.MonoBehaviour
 
     public virtual System.Collections.IEnumerator OnTriggerEnter(UnityEngine.Collider o)
     {
-        if (o.name.StartsWith("Achilles") && this.cat.GetComponent<UnityEngine.Animation>().IsPlaying("fly attack"))
+        if (o.name.StartsWith("Achilles") && this.cat.GetComponent<UnityEngine.Animation>().IsPlaying("fly attack") && !this.once)
         {
+            this.once = true;
             yield return new UnityEngine.WaitForSeconds(0.5f);
             this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.womancry);
             this.GetComponent<UnityEngine.AudioSource>().PlayOneShot(this.roar);

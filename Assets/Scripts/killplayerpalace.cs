@@ -73,7 +73,7 @@ public class killplayerpalace : UnityEngine.MonoBehaviour
                     UnityEngine.Vector3 scale = this.lifecv.transform.localScale;
                     scale.y = this.life / 20;
                     this.lifecv.transform.localScale = scale;
-                    if (!(this.life < 0))
+                    if (!(this.life <= 0))
                     {
                         this.transform.GetComponent<UnityEngine.Animation>().CrossFadeQueued("attack");
                     }
@@ -109,7 +109,7 @@ public class killplayerpalace : UnityEngine.MonoBehaviour
                     UnityEngine.Vector3 scale = this.lifecv.transform.localScale;
                     scale.y = this.life / 20;
                     this.lifecv.transform.localScale = scale;
-                    if (!(this.life < 0))
+                    if (!(this.life <= 0))
                     {
                         this.transform.GetComponent<UnityEngine.Animation>().CrossFadeQueued("attack");
                     }

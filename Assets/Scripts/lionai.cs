@@ -59,7 +59,7 @@ public class lionai : MonoBehaviour
             lion.transform.GetComponent<Animation>().CrossFade("run");
             life -= 5;
 
-            if (life < 0)
+            if (life <= 0)
             {
                 dead = true;
                 lion.transform.GetComponent<Animation>().CrossFade("die");

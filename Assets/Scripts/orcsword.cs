@@ -60,7 +60,7 @@ public class orcsword : MonoBehaviour {
 				Vector3 localScale = lifecv.transform.localScale;
 				localScale.y = life/20;
 				lifecv.transform.localScale = localScale;
-				if(life<0)
+				if(life<=0)
 				{
 					localScale.y = 0;
 					lifecv.transform.localScale = localScale;
@@ -93,7 +93,7 @@ public class orcsword : MonoBehaviour {
 				Vector3 localScale = lifecv.transform.localScale;
 				localScale.y = life/20;
 				lifecv.transform.localScale = localScale;
-				if(life<0)
+				if(life<=0)
 				{
 					localScale.y = 0;
 					lifecv.transform.localScale = localScale;

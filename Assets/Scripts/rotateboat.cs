@@ -10,7 +10,7 @@ public class rotateboat : MonoBehaviour {
 	void Update () {
 
 	if(Input.touchCount==0)
-			transform.localRotation = Quaternion.Slerp(transform.localRotation, Quaternion.Euler(270, 0, 0), Time.time * 0.01f);
+			transform.localRotation = Quaternion.Slerp(transform.localRotation, Quaternion.Euler(270, 0, 0), Time.deltaTime);
 		
 	}	
 }
